@@ -1,0 +1,4 @@
+public enum Axis
+{
+	Horizontal, Vertical
+}

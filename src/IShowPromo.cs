@@ -1,0 +1,4 @@
+public interface IShowPromo
+{
+	void OnPromoClosed();
+}

@@ -1,0 +1,4 @@
+public interface IShowVideo
+{
+	void OnRewardedPanelClosed();
+}

@@ -1,0 +1,22 @@
+public static class LocalizationManager
+{
+	public enum TextItems
+	{
+		NotEnoughPoints, NotEnoughtPointsText, AdditionalPoints, AdditionalPointsText, DoublePoints, DoublePointsText
+	}
+
+	private static string[] _texts =
+	{
+		"Not enough points",
+		"Watch a video and get 500 points",
+		"Get points",
+		"Watch a video and get 500 points",
+		"Double points",
+		"Watch a video to double the points of this race"
+	};
+
+	public static string GetText(TextItems item)
+	{
+		return _texts[(int)item];
+	}
+}

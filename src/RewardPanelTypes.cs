@@ -1,0 +1,4 @@
+public enum RewardPanelTypes
+{
+	NotEnough, AddPoints, FinishDoublePoints
+}
