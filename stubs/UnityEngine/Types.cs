@@ -171,7 +171,13 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			Host.Try(() => _bytes = Client.GetByteArrayAsync(url).Result);
+			try
+			{
+				_bytes = Client.GetByteArrayAsync(url).Result;
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		public string text => Encoding.UTF8.GetString(_bytes);
