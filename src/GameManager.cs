@@ -7,7 +7,6 @@ public class GameManager : MonoBehaviour
 	public static GameManager Instance;
 
 	[SerializeField] private Text _lapLabel;
-	[SerializeField] private float _lapLabelTime = 2f;
 
 	private PlayerCar _playerCar;
 	private int _score;
@@ -31,7 +30,7 @@ public class GameManager : MonoBehaviour
 	{
 		_lapLabel.text = GetLapText();
 		_lapLabel.gameObject.SetActive(true);
-		Invoke("HideLapLabel", _lapLabelTime);
+		Invoke("HideLapLabel", 2f);
 	}
 
 	private void HideLapLabel()

@@ -1,11 +1,9 @@
-using System.Collections.Generic;
-
 public static class InputManager
 {
-	private static Dictionary<Axis, float> _axes = new Dictionary<Axis, float>();
+	private static float[] _axes = new float[2];
 
 	public static void SetAxis(Axis axis, float value)
 	{
-		_axes[axis] = value;
+		_axes[(int)axis] = value;
 	}
 }

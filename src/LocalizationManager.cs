@@ -8,11 +8,11 @@ public static class LocalizationManager
 	private static string[] _texts =
 	{
 		"Not enough points",
-		"Watch a video and get 500 points",
+		"Watch a video for 500 points",
 		"Get points",
-		"Watch a video and get 500 points",
+		"Watch a video for 500 points",
 		"Double points",
-		"Watch a video to double the points of this race"
+		"Watch a video to double your points"
 	};
 
 	public static string GetText(TextItems item)

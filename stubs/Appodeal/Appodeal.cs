@@ -1,5 +1,5 @@
-// Stand-in for the Appodeal ad network, written from the game's calls: not the real SDK. No ad is fetched;
-// the initialized types count as loaded, a shown ad is printed, and a rewarded video plays to its end.
+// Stand-in for the Appodeal ad network, written from the game's calls: not the real SDK. The initialized types are
+// loaded; a shown ad is printed; a rewarded video plays to its end.
 using System;
 
 using AppodealAds.Unity.Common;
@@ -8,8 +8,6 @@ namespace AppodealAds.Unity.Common
 {
 	public interface IRewardedVideoAdListener
 	{
-		void onRewardedVideoLoaded();
-		void onRewardedVideoFailedToLoad();
 		void onRewardedVideoShown();
 		void onRewardedVideoFinished(int amount, string name);
 		void onRewardedVideoClosed();
@@ -26,20 +24,11 @@ namespace AppodealAds.Unity.Api
 		private static int _adTypes;
 		private static IRewardedVideoAdListener _listener;
 
-		public static void initialize(string appKey, int adTypes)
-		{
-			_adTypes = adTypes;
-		}
+		public static void initialize(string appKey, int adTypes) => _adTypes = adTypes;
 
-		public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener)
-		{
-			_listener = listener;
-		}
+		public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) => _listener = listener;
 
-		public static bool isLoaded(int adType)
-		{
-			return (_adTypes & adType) == adType;
-		}
+		public static bool isLoaded(int adType) => (_adTypes & adType) == adType;
 
 		public static void show(int adType)
 		{

@@ -1,6 +1,5 @@
-// Stand-in for the game's promo server, which can't be had: not the real server. It listens on loopback and, as the
-// http_proxy that the game's requests go through, answers the promo list at any address of the promo host and the blank
-// placeholder promo.png beside this file at its image address.
+// Stand-in for the game's promo server: not the real one. On loopback, as the http_proxy of the game's requests, it
+// answers the promo list at any address and the blank placeholder promo.png at its image address.
 using System;
 using System.IO;
 using System.Net;
@@ -10,11 +9,9 @@ using System.Threading;
 
 public static class PromoServer
 {
-	private const string PromoList = "http://promo.example/promo.png,https://store.example/apps/promo";
-
 	public static void Main(string[] args)
 	{
-		Console.WriteLine("Promo server on port " + Start(int.Parse(args[0])));
+		Start(int.Parse(args[0]));
 		Thread.Sleep(Timeout.Infinite);
 	}
 
@@ -27,18 +24,16 @@ public static class PromoServer
 		{
 			while (true)
 			{
-				using (var client = listener.AcceptTcpClient())
+				using var client = listener.AcceptTcpClient();
+				var stream = client.GetStream();
+				var reader = new StreamReader(stream);
+				var request = reader.ReadLine();
+				while (!string.IsNullOrEmpty(reader.ReadLine()))
 				{
-					var stream = client.GetStream();
-					var reader = new StreamReader(stream);
-					var request = reader.ReadLine() ?? "";
-					while (!string.IsNullOrEmpty(reader.ReadLine()))
-					{
-					}
-					var body = request.Contains("/promo.png ") ? image : Encoding.UTF8.GetBytes(PromoList);
-					stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
-					stream.Write(body);
 				}
+				var body = request.Contains("/promo.png ") ? image : Encoding.UTF8.GetBytes("http://promo.example/promo.png,https://store.example/promo");
+				stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+				stream.Write(body);
 			}
 		}) { IsBackground = true }.Start();
 		return ((IPEndPoint)listener.LocalEndpoint).Port;

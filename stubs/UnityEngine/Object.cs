@@ -1,221 +1,164 @@
-// Stand-in for the Unity engine's objects and components, written from the game's calls: not Unity.
+// Stand-in for the Unity engine's objects and components, from the game's calls: not Unity.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Object
 {
-	public class Object
+	internal bool Destroyed;
+	public string name;
+
+	public static implicit operator bool(Object target) => (object)target != null && !target.Destroyed;
+
+	public static GameObject Instantiate(GameObject original)
 	{
-		internal bool Destroyed;
-		public string name;
-
-		public static implicit operator bool(Object target)
+		var copies = new Dictionary<Object, Object>();
+		var clone = original.Clone(copies);
+		foreach (var component in copies.Values.OfType<Component>())
 		{
-			return (object)target != null && !target.Destroyed;
-		}
-
-		public static GameObject Instantiate(GameObject original)
-		{
-			var copies = new Dictionary<Object, Object>();
-			var clone = original.Clone(copies);
-			foreach (var component in copies.Values.OfType<Component>())
+			foreach (var field in Host.Fields(component.GetType()))
 			{
-				foreach (var field in Host.Fields(component.GetType()))
+				if (field.GetValue(component) is Object value && copies.TryGetValue(value, out var copy))
 				{
-					if (field.GetValue(component) is Object value && copies.TryGetValue(value, out var copy))
-					{
-						field.SetValue(component, copy);
-					}
+					field.SetValue(component, copy);
 				}
 			}
-			return clone;
 		}
-
-		public static void Destroy(GameObject target)
-		{
-			var transform = target.transform;
-			(transform.parent ? transform.parent.Children : Host.Roots).Remove(target);
-			target.Kill();
-		}
-
-		public static void DontDestroyOnLoad(GameObject target)
-		{
-			target.Kept = true;
-		}
-
-		public static T FindObjectOfType<T>()
-		{
-			return FindObjectsOfType<T>().FirstOrDefault();
-		}
-
-		public static T[] FindObjectsOfType<T>()
-		{
-			return Host.All().Where(g => g.activeInHierarchy).SelectMany(g => g.Components.OfType<T>()).ToArray();
-		}
-
-		internal Object Copy()
-		{
-			return (Object)MemberwiseClone();
-		}
+		return clone;
 	}
 
-	public class GameObject : Object
+	public static void Destroy(GameObject target)
 	{
-		internal readonly List<Component> Components = new List<Component>();
-		internal bool Kept;
-
-		public string tag;
-		public bool activeSelf { get; private set; } = true;
-		public Transform transform { get; }
-		public bool activeInHierarchy => activeSelf && !Destroyed && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
-
-		public GameObject(string name)
-		{
-			this.name = name;
-			transform = AddComponent<Transform>();
-			Host.Roots.Add(this);
-		}
-
-		public T AddComponent<T>() where T : Component, new()
-		{
-			var component = new T { gameObject = this, name = name };
-			Components.Add(component);
-			return component;
-		}
-
-		public T GetComponent<T>()
-		{
-			return Components.OfType<T>().FirstOrDefault();
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return Host.All(this).Where(g => g.activeInHierarchy).SelectMany(g => g.Components.OfType<T>()).ToArray();
-		}
-
-		public void SetActive(bool value)
-		{
-			activeSelf = value;
-			Host.Wake(this);
-		}
-
-		internal GameObject Clone(Dictionary<Object, Object> copies)
-		{
-			var clone = new GameObject(name) { activeSelf = activeSelf, tag = tag };
-			copies[this] = clone;
-			copies[transform] = clone.transform;
-			foreach (var component in Components.Skip(1))
-			{
-				var copy = (Component)component.Copy();
-				if (copy is MonoBehaviour behaviour)
-				{
-					behaviour.Awoken = behaviour.Started = behaviour.Enabled = false;
-				}
-				clone.Components.Add(copy);
-				copies[component] = copy;
-			}
-			foreach (var child in transform.Children)
-			{
-				child.Clone(copies).transform.SetParent(clone.transform);
-			}
-			return clone;
-		}
-
-		internal void Kill()
-		{
-			Destroyed = true;
-			Components.ForEach(c => c.Destroyed = true);
-			transform.Children.ForEach(c => c.Kill());
-		}
+		target.transform.SetParent(null);
+		Host.Roots.Remove(target);
+		target.Kill();
 	}
 
-	public class Component : Object
+	public static void DontDestroyOnLoad(GameObject target) => target.Kept = true;
+
+	public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
+
+	public static T[] FindObjectsOfType<T>() => Host.Active<T>(null);
+
+	internal Object Copy() => (Object)MemberwiseClone();
+}
+
+public class GameObject : Object
+{
+	internal readonly List<Component> Components = new List<Component>();
+	internal bool Kept;
+
+	public string tag;
+	public bool activeSelf { get; private set; } = true;
+	public Transform transform { get; }
+	public bool activeInHierarchy => activeSelf && !Destroyed && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
+
+	public GameObject(string name)
 	{
-		public GameObject gameObject { get; internal set; }
-		public Transform transform => gameObject.transform;
-
-		public T GetComponent<T>()
-		{
-			return gameObject.GetComponent<T>();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return gameObject.GetComponentsInChildren<T>();
-		}
+		this.name = name;
+		transform = AddComponent<Transform>();
+		Host.Roots.Add(this);
 	}
 
-	public class Transform : Component
+	public T AddComponent<T>() where T : Component, new()
 	{
-		internal readonly List<GameObject> Children = new List<GameObject>();
-
-		public Vector3 position;
-		public Quaternion rotation = Quaternion.identity;
-		public Transform parent { get; private set; }
-		public int childCount => Children.Count;
-
-		public Transform GetChild(int index)
-		{
-			return Children[index].transform;
-		}
-
-		public void SetParent(Transform value, bool worldPositionStays = true)
-		{
-			(parent ? parent.Children : Host.Roots).Remove(gameObject);
-			parent = value;
-			(parent ? parent.Children : Host.Roots).Add(gameObject);
-		}
+		var component = new T { gameObject = this, name = name };
+		Components.Add(component);
+		return component;
 	}
 
-	public class Behaviour : Component
+	public T GetComponent<T>() => Components.OfType<T>().FirstOrDefault();
+
+	public void SetActive(bool value)
 	{
-		public bool enabled = true;
+		activeSelf = value;
+		Host.Wake(this);
 	}
 
-	public class MonoBehaviour : Behaviour
+	internal GameObject Clone(Dictionary<Object, Object> copies)
 	{
-		internal bool Awoken, Started, Enabled;
-
-		public void StartCoroutine(IEnumerator routine)
+		var clone = new GameObject(name) { activeSelf = activeSelf, tag = tag };
+		copies[this] = clone;
+		copies[transform] = clone.transform;
+		foreach (var component in Components.Skip(1))
 		{
-			new Host.Routine { Owner = this, Body = routine }.Step();
+			var copy = (Component)component.Copy();
+			clone.Components.Add(copy);
+			copies[component] = copy;
 		}
-
-		public void StopAllCoroutines()
-		{
-			Host.Routines.RemoveAll(r => r.Owner == this && !r.Invoked);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Host.Routines.Add(new Host.Routine { Owner = this, Body = Invoked(methodName), Wait = time, Invoked = true });
-		}
-
-		private IEnumerator Invoked(string methodName)
-		{
-			Host.Call(this, methodName);
-			yield break;
-		}
+		transform.Children.ForEach(c => c.Clone(copies).transform.SetParent(clone.transform));
+		return clone;
 	}
 
-	public class WaitForSeconds
+	internal void Kill()
 	{
-		internal readonly float Seconds;
-
-		public WaitForSeconds(float seconds)
-		{
-			Seconds = seconds;
-		}
+		Destroyed = true;
+		Components.ForEach(c => c.Destroyed = true);
+		transform.Children.ForEach(c => c.Kill());
 	}
+}
 
-	[System.AttributeUsage(System.AttributeTargets.Field)]
-	public class SerializeField : System.Attribute
+public class Component : Object
+{
+	public GameObject gameObject { get; internal set; }
+	public Transform transform => gameObject.transform;
+
+	public T GetComponent<T>() => gameObject.GetComponent<T>();
+
+	public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+
+	public T[] GetComponentsInChildren<T>() => Host.Active<T>(gameObject);
+}
+
+public class Transform : Component
+{
+	internal readonly List<GameObject> Children = new List<GameObject>();
+
+	public Vector3 position;
+	public Quaternion rotation = Quaternion.identity;
+	public Transform parent { get; private set; }
+
+	public Transform GetChild(int index) => Children[index].transform;
+
+	public void SetParent(Transform value, bool worldPositionStays = true)
 	{
+		(parent ? parent.Children : Host.Roots).Remove(gameObject);
+		parent = value;
+		(parent ? parent.Children : Host.Roots).Add(gameObject);
 	}
+}
+
+public class Behaviour : Component
+{
+	public bool enabled = true;
+}
+
+public class MonoBehaviour : Behaviour
+{
+	internal bool Awoken, Started, Enabled;
+
+	public void StartCoroutine(IEnumerator routine) => new Host.Routine { Owner = this, Body = routine }.Step();
+
+	public void StopAllCoroutines() => Host.Routines.RemoveAll(r => r.Owner == this && !r.Invoked);
+
+	public void Invoke(string methodName, float time) => Host.Routines.Add(new Host.Routine { Owner = this, Body = Invoked(methodName), Wait = time, Invoked = true });
+
+	private IEnumerator Invoked(string methodName)
+	{
+		Host.Call(this, methodName);
+		yield break;
+	}
+}
+
+public class WaitForSeconds
+{
+	internal readonly float Seconds;
+
+	public WaitForSeconds(float seconds) => Seconds = seconds;
+}
+
+public class SerializeField : System.Attribute
+{
 }

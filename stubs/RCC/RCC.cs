@@ -10,3 +10,8 @@ public class RCCCarControllerV2 : MonoBehaviour
 
 	public float speed => GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
 }
+
+public class RCCCarCamera : MonoBehaviour
+{
+	public Transform playerCar;
+}
