@@ -205,7 +205,6 @@ public class GameMenu : MonoBehaviour, IShowPromo, IShowVideo
 		if (PromoManager.Instance && !PromoManager.PromoShown)
 		{
 			PromoManager.Instance.ShowPromo(this);
-			PromoManager.PromoShown = true;
 		}
 	}
 

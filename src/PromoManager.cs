@@ -62,6 +62,7 @@ public class PromoManager : MonoBehaviour
         yield return www;
 
         var listContent = www.text;
+        www.Dispose();
         var indexOfDivider = listContent.IndexOf(",");
 
         if (indexOfDivider < 0)
@@ -79,6 +80,12 @@ public class PromoManager : MonoBehaviour
 	{
 		var www = new WWW(imageUrl);
 		yield return www;
+
+		if (www.error != null)
+		{
+			www.Dispose();
+			yield break;
+		}
 
 		var loadedTexture = new Texture2D(www.texture.width, www.texture.height, TextureFormat.ARGB32, false);
 		www.LoadImageIntoTexture(loadedTexture);
@@ -108,6 +115,7 @@ public class PromoManager : MonoBehaviour
         if (_isImgLoaded)
         {
 			_promoPanel.SetActive(true);
+			PromoShown = true;
         }
         else
         {

@@ -1,5 +1,4 @@
-// The host's side of the engine stand-in, not Unity's: the scenes' builders, the player loop a frame at a time, the
-// network switch and the world's reset.
+// The host's side of the engine stand-in, not Unity's: scene loads, the player loop, the network switch, the reset.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -117,7 +117,7 @@ public class Transform : Component
 	internal readonly List<GameObject> Children = new List<GameObject>();
 
 	public Vector3 position;
-	public Quaternion rotation = Quaternion.identity;
+	public Quaternion rotation = new Quaternion(0, 0, 0, 1);
 	public Transform parent { get; private set; }
 
 	public Transform GetChild(int index) => Children[index].transform;

@@ -37,8 +37,6 @@ public struct Quaternion
 
 	public Quaternion(double x, double y, double z, double w) => (this.x, this.y, this.z, this.w) = ((float)x, (float)y, (float)z, (float)w);
 
-	public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-
 	public static Quaternion Euler(float x, float y, float z)
 	{
 		double half = Math.PI / 360, cx = Math.Cos(x * half), sx = Math.Sin(x * half), cy = Math.Cos(y * half), sy = Math.Sin(y * half), cz = Math.Cos(z * half), sz = Math.Sin(z * half);
@@ -120,6 +118,7 @@ public class WWW : IDisposable
 {
 	private static readonly HttpClient Client = new HttpClient();
 	private byte[] _bytes = new byte[0];
+	public string error;
 
 	public WWW(string url)
 	{
@@ -127,8 +126,9 @@ public class WWW : IDisposable
 		{
 			_bytes = Client.GetByteArrayAsync(url).Result;
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
+			error = e.Message;
 		}
 	}
 
