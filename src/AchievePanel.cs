@@ -29,8 +29,7 @@ public class AchievePanel : MonoBehaviour
 		for (var i = 0; i < achievesCount; i++)
 		{
 			var go = Instantiate(achievePrefab);
-			var t = go.transform;
-			t.SetParent(_basePanel, false);
+			go.transform.SetParent(_basePanel, false);
 
 			var achieve = go.GetComponent<AchieveItem>();
 			achieve.Initialize(images[i], texts[i], PlayerProfiler.GetAchieve(i));
