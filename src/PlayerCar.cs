@@ -29,7 +29,7 @@ public class PlayerCar : WaypointsTracker
 		_carCam = GetComponentInChildren<Camera>();
 		_cam.playerCar = transform;
 
-		if (ControlsManager.ControlTypeValue == 0)
+		if (ControlsManager.ControlTypeValue == (int)ControlsManager.ControlType.Accelerometer)
 		{
 			_carController.useAccelerometerForSteer = true;
 		}
