@@ -76,7 +76,7 @@ namespace UnityEngine.Analytics
 {
 	public static class Analytics
 	{
-		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData = null) => Console.WriteLine("Analytics: " + customEventName + string.Concat((eventData ?? new Dictionary<string, object>()).Select(p => " " + p.Key + "=" + p.Value)));
+		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData = null) => Console.WriteLine("Analytics: " + customEventName + string.Concat(eventData?.Select(p => " " + p.Key + "=" + p.Value) ?? []));
 	}
 }
 

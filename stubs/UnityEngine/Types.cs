@@ -117,7 +117,7 @@ public class Rigidbody : Component
 public class WWW : IDisposable
 {
 	private static readonly HttpClient Client = new HttpClient();
-	private byte[] _bytes = new byte[0];
+	private byte[] _bytes = [];
 	public string error;
 
 	public WWW(string url)
