@@ -77,7 +77,7 @@ public class PlayerCar : WaypointsTracker
 
 	protected override void OnTargetReached()
 	{
-		var inpLap = LapNumber;
+		var previousLap = LapNumber;
 
 		base.OnTargetReached();
 
@@ -87,7 +87,7 @@ public class PlayerCar : WaypointsTracker
 		}
 		else
 		{
-			if (inpLap < LapNumber)
+			if (previousLap < LapNumber)
 			{
 				GameManager.Instance.ShowLapLabel();
 			}
