@@ -11,7 +11,7 @@ public class ControlsManager : MonoBehaviour
 
     public static int ControlTypeValue
     {
-        get {return PlayerPrefs.GetInt("ControlType", 1); }
+        get {return PlayerPrefs.GetInt("ControlType", (int)ControlType.Arrows); }
         set
         {
             PlayerPrefs.SetInt("ControlType", Mathf.Clamp(value, 0, 2));
